@@ -53,6 +53,10 @@ public class CarParameters : MonoBehaviour
        if(Input.GetKeyDown(KeyCode.Mouse0)){
        control(Input.mousePosition);
        }
+       if(carNo>=4)
+          carNo=0;
+       if(carNo<=-1)
+          carNo=3;
        // Every instance raycasts the same click and keeps its own carNo, so the bars and texts
        // agree only if all instances start at the same carNo; this static holds the value of
        // whichever instance updated last.
@@ -73,13 +77,6 @@ public class CarParameters : MonoBehaviour
        pStrength=(float)currentCar[3];
        pWeight=(float)currentCar[4];
        pNitro=(float)currentCar[5];
-       // The wrap runs after the lookup, so in the frame a click moves carNo to 4 or -1 no branch
-       // matches and the previous car's ratings stay shown; the wrapped index is used from the
-       // next frame.
-       if(carNo>=4)
-          carNo=0;
-       if(carNo<=-1)
-          carNo=3;
         // obj 0 drives bar cubes, obj 1 drives text; object names must match exactly.
         if(obj==0){
             if(this.name=="Cube_TopSpeed"){
