@@ -148,14 +148,13 @@ public static class Scene {
 		while ((line = Console.ReadLine()) != null) {
 			if (line.Trim() == "")
 				continue;
+			bool known;
 			try {
-				if (!Command(line))
-					throw new FormatException();
+				known = Command(line);
 			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
-				Console.WriteLine("commands: click X Y, speed V, crash V NAME, wait S");
-				continue;
+				known = false;
 			}
-			Console.WriteLine(Show());
+			Console.WriteLine(known ? Show() : "commands: click X Y, speed V, crash V NAME, wait S");
 		}
 	}
 }
