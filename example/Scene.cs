@@ -14,7 +14,6 @@ public static class Scene {
 	public static void Build(int level){
 
 		var controller = new GameObject("GameController");
-		controller.AddComponent<AudioSource>();
 		var game = controller.AddComponent<GameController>();
 		game.Car = new GameObject("Car");
 		game.Car.AddComponent<Rigidbody>();
@@ -128,8 +127,7 @@ public static class Scene {
 	public static string Show(){
 
 		var game = GameObject.Find("GameController").GetComponent<GameController>();
-		var text = "GameState: " + game.GameState + " | sound: " + OnOff(game.sound) + " | lvl1music: " + OnOff(AdsControl.Instance.lvl1music.isPlaying)
-			+ " | own audio: " + OnOff(game.audio.isPlaying) + " | HighScore: " + PlayerPrefs.GetInt("HighScore") + "\ndrew: " + string.Join("; ", GUI.drawn)
+		var text = "GameState: " + game.GameState + " | sound: " + OnOff(game.sound) + " | lvl1music: " + OnOff(AdsControl.Instance.lvl1music.isPlaying) + " | HighScore: " + PlayerPrefs.GetInt("HighScore") + "\ndrew: " + string.Join("; ", GUI.drawn)
 			+ "\ncar " + CarParameters.carName + ":";
 		foreach (var rating in ratings)
 			text += " " + GameObject.Find("Cube_" + rating).transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture);

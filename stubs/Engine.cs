@@ -49,7 +49,6 @@ namespace UnityEngine {
 		public new string name { get { return gameObject.name; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }

@@ -82,7 +82,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void SoundButtonFlipsThePrefAndTheAudio(){
+	public void SoundButtonFlipsThePrefAndTheMusic(){
 
 		PlayerPrefs.SetInt("sound", 1);
 		Start(level: 1);
@@ -90,9 +90,10 @@ public class GameTests {
 		Scene.Command("click 150 670");
 		Assert.Equal(0, PlayerPrefs.GetInt("sound"));
 		Assert.False(Game().sound);
+		Assert.False(AdsControl.Instance.lvl1music.isPlaying);
 		Scene.Command("click 150 670");
 		Assert.Equal(1, PlayerPrefs.GetInt("sound"));
-		Assert.True(Game().audio.isPlaying);
+		Assert.True(AdsControl.Instance.lvl1music.isPlaying);
 	}
 
 	// Job 4

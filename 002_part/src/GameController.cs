@@ -139,12 +139,12 @@ public class GameController : MonoBehaviour {
 					AudioSource.PlayClipAtPoint(Buttonclicksound, transform.position);
 					sound = false;
 					PlayerPrefs.SetInt("sound",0);
-					audio.Pause();
+					AdsControl.Instance.lvl1music.Pause();
 				}
 			}else{
 				if(GUI.Button (new Rect(200,1248,200,200),"",SoundBtnstyle2)){
 					sound = true;
-					audio.Play();
+					AdsControl.Instance.lvl1music.Play();
 					AudioSource.PlayClipAtPoint(Buttonclicksound, transform.position);
 					PlayerPrefs.SetInt("sound",1);
 
