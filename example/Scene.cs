@@ -127,7 +127,8 @@ public static class Scene {
 	public static string Show(){
 
 		var game = GameObject.Find("GameController").GetComponent<GameController>();
-		var text = "GameState: " + game.GameState + " | sound: " + OnOff(game.sound) + " | lvl1music: " + OnOff(AdsControl.Instance.lvl1music.isPlaying) + " | HighScore: " + PlayerPrefs.GetInt("HighScore") + "\ndrew: " + string.Join("; ", GUI.drawn)
+		var text = "GameState: " + game.GameState + " | sound: " + OnOff(game.sound) + " | lvl1music: " + OnOff(AdsControl.Instance.lvl1music.isPlaying)
+			+ " | HighScore: " + PlayerPrefs.GetInt("HighScore") + "\ndrew: " + string.Join("; ", GUI.drawn)
 			+ "\ncar " + CarParameters.carName + ":";
 		foreach (var rating in ratings)
 			text += " " + GameObject.Find("Cube_" + rating).transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture);
