@@ -37,8 +37,8 @@ public class CarParameters : MonoBehaviour
     public void Start()
     {
     }
-    public void control(Vector3 a){
-        	Ray ray=second.ScreenPointToRay(a);
+    public void control(Vector3 screenPosition){
+        	Ray ray=second.ScreenPointToRay(screenPosition);
             if(Physics.Raycast(ray,out hit,4000)){
             // A collider name containing both "left" and "right" changes carNo by -1 then +1, so
             // nothing moves.
@@ -81,39 +81,33 @@ public class CarParameters : MonoBehaviour
         if(obj==0){
             if(this.name=="Cube_TopSpeed"){
              // Scales a 0–10 rating to bar width, e.g. 7.8 gives 0.78; y and z stay unchanged.
-             var modify1= pTopSpeed*0.1f;
              var  temp1= this.transform.localScale;
-             temp1.x=modify1;
+             temp1.x=pTopSpeed*0.1f;
              this.transform.localScale= temp1;
             }
             if(this.name=="Cube_Acceleration"){
-              var modify2= pAcceleration*0.1f;
               var  temp2= this.transform.localScale;
-              temp2.x=modify2;
+              temp2.x=pAcceleration*0.1f;
               this.transform.localScale= temp2;
              }
             if(this.name=="Cube_Handling"){
-              var modify3= pHandling*0.1f;
               var  temp3= this.transform.localScale;
-              temp3.x=modify3;
+              temp3.x=pHandling*0.1f;
               this.transform.localScale= temp3;
              }
             if(this.name=="Cube_STRENGTH"){
-              var modify4= pStrength*0.1f;
               var  temp4= this.transform.localScale;
-              temp4.x=modify4;
+              temp4.x=pStrength*0.1f;
               this.transform.localScale= temp4;
              }
             if(this.name=="Cube_WEIGHT"){
-              var modify5= pWeight*0.1f;
               var  temp5= this.transform.localScale;
-              temp5.x=modify5;
+              temp5.x=pWeight*0.1f;
               this.transform.localScale= temp5;
              }
             if(this.name=="Cube_NITRO"){
-              var modify6= pNitro*0.1f;
               var  temp6= this.transform.localScale;
-              temp6.x=modify6;
+              temp6.x=pNitro*0.1f;
               this.transform.localScale= temp6;
              } 
         }
