@@ -191,7 +191,7 @@ public class GameController : MonoBehaviour {
 		GUI.depth = 0;
 		if (GameState == "Play") {
 			// x1 and y1 are offsets from the right and bottom edges, in layout units.
-			GUI.Label (new Rect (originalWidth -x1, originalHeight-y1, 100, 100), ((int)(carscript.score)).ToString (), scorestyle2);
+			GUI.Label (new Rect (originalWidth -x1, originalHeight-y1, 100, 100), ((int)carscript.score).ToString (), scorestyle2);
 
 		}
 
