@@ -37,7 +37,7 @@ public class GameTests {
 		return GUI.drawn.Any(d => d.StartsWith(what + " ("));
 	}
 
-	// Job 1
+	// Car selection
 	[Fact]
 	public void RightArrowShowsTheNextCar(){
 
@@ -59,7 +59,7 @@ public class GameTests {
 		Assert.Equal(0, CarParameters.carName);
 	}
 
-	// Job 2
+	// Title
 	[Fact]
 	public void FirstStartShowsTheTitle(){
 
@@ -71,7 +71,7 @@ public class GameTests {
 		Assert.False(Game().CarControls.activeSelf);
 	}
 
-	// Job 3
+	// Title buttons
 	[Fact]
 	public void PlayReloadsStraightIntoARun(){
 
@@ -96,7 +96,7 @@ public class GameTests {
 		Assert.True(AdsControl.Instance.lvl1music.isPlaying);
 	}
 
-	// Job 4
+	// Play
 	[Fact]
 	public void CarIsResetAndTheHudShowsTheDistance(){
 
@@ -110,7 +110,7 @@ public class GameTests {
 		Assert.True(Drew("2"));
 	}
 
-	// Job 5
+	// Crash
 	[Fact]
 	public void HitOnTheWallEndsTheRun(){
 
@@ -130,7 +130,7 @@ public class GameTests {
 		Assert.Equal("GameOver", Game().GameState);
 	}
 
-	// Job 6
+	// Out of time
 	[Fact]
 	public void RunEndsOnceWhenTheTimeIsUp(){
 
@@ -146,7 +146,7 @@ public class GameTests {
 		Assert.Equal("Play", Game().GameState);
 	}
 
-	// Job 7
+	// Game over
 	[Fact]
 	public void GameOverKeepsTheRoundedScore(){
 
@@ -197,7 +197,7 @@ public class GameTests {
 		Assert.Equal("Title", Game().GameState);
 	}
 
-	// Job 8
+	// Touch controls
 	[Fact]
 	public void AcceleratorIsScaledAndShifted(){
 
